@@ -34,7 +34,7 @@ namespace TfsMatcher
                         select (String) item;
                     foreach (var local in files)
                     {
-                        localPaths.Add(local.ToString());
+                        localPaths.Add(local);
                     }
                 }
             }

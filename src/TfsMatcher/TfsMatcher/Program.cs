@@ -18,7 +18,7 @@ namespace TfsMatcher
             try
             {
                 logger.Log("-----------------------------------------------");
-                logger.Log("MATCHER RUN: " + DateTime.Now.ToLocalTime());
+                logger.Log("MATCHER RUN: " + DateTime.Now);
 
                 DateTime startTime = DateTime.Now;
 
